@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class FirePlace_01 : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+		
+	}
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// No behaviour yet; it adds nothing when attached.
+/// </summary>
+public class Mummy : MonoBehaviour
+{
+    void Start()
+    {
+	
+    }
+
+    void Update()
+    {
+	
+    }
+}

@@ -1,0 +1,30 @@
+using UnityEngine;
+public class SpellManager : MonoBehaviour
+{
+	public static SpellManager instace; // единственный экземпляр класса
+	public GameObject[] SpellEmiterList;
+
+void Awake()
+		{
+		instace=this;  
+		}	
+void Update()
+		{
+		}
+	/// <summary>
+	/// Spawns the prefab whose array index equals the spell enum value; the list must be ordered to
+	/// match the enum and long enough for every value.
+	/// </summary>
+	public void SpellEmit( EnumSpellType En_CurentSpellType, Vector3 EmitPosVector, Vector3 SpellDirection )
+	{
+		
+		if( SpellEmiterList!=null)
+		{
+			int iCurentSpellNum = (int)En_CurentSpellType;
+			GameObject cur_spell =(GameObject) Instantiate( SpellEmiterList[iCurentSpellNum], EmitPosVector, Quaternion.identity );
+		
+			// The normalized direction is computed but not passed to the spawned spell.
+			Vector3 vCurSpellDirect = SpellDirection.normalized;
+		}
+	}
+}
