@@ -14,6 +14,7 @@ public class BlockProcessor : MonoBehaviour {
 	public bool bRandomRotateXY;
 	public  GameObject mInfluenceObj;
 	public  enum_Bonus en_CurentBonus;
+	public  enumColliderType en_ColliderType;
 
     public bool bUseMove = false;
 	public float fWayPointDistance = 0;

@@ -202,8 +202,8 @@ public class EnvironManager : MonoBehaviour {
             ProFile.str_PlayerData.iUnlockLevel_07 = 1;
         }
 		GameParameter.instace.iGameFail = 0;
-        // The last room index, not the level count, marks the end of the game.
-        if (ProFile.str_PlayerData.iCurentLevel == m_TemplPrefabList.Length - 1)
+        // The last level's index marks the end of the game.
+        if (ProFile.str_PlayerData.iCurentLevel == m_BlocksPrefabList.Length - 1)
         {
             b_GameWinner = true;
 			ProFile.str_PlayerData.iGameWiner = 1;

@@ -50,6 +50,7 @@ public static GameParameter instace;
 	void  Awake()
 	{
 		instace = this;
+		ProFile.LoadProFile(iLaunchLife);
 		pause = false;
         isPlaying = false;
         // Reset runs straight after and overwrites most of these values from the saved profile.

@@ -23,9 +23,7 @@ public class NGUI_Market : MonoBehaviour
 			
 			CoinLabel.text = ProFile.str_PlayerData.iCoins.ToString();
 			
-			// On refresh this label shows life points, while at start it shows the saved key
-			// count.
-			KeyLabel.text = GameParameter.instace.iLifePoint.ToString();
+			KeyLabel.text = ProFile.str_PlayerData.iKeyRedemption.ToString();
 		}
 	}
 }

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Market button that buys one life or a score boost with coins.
+/// Market button that buys one life or a score boost with coins, or a coin pack from the app store.
 /// </summary>
 public class NGUI_MarketBotton : MonoBehaviour
 {
@@ -68,11 +68,19 @@ public class NGUI_MarketBotton : MonoBehaviour
 			}
 		break;
 		
-		// Coin packs have no handling here.
+		// Coin packs are bought through the app store; the coins come only when it says paid.
 		case enumBuyChange.BUY_5000_COINS:
+			if( InAppStore.BuyProduct( "coins_5000" ) )
+			{
+				ProFile.str_PlayerData.iCoins = ProFile.str_PlayerData.iCoins + 5000;
+			}
 		break;
 		
 		case enumBuyChange.BUY_10000_COINS:
+			if( InAppStore.BuyProduct( "coins_10000" ) )
+			{
+				ProFile.str_PlayerData.iCoins = ProFile.str_PlayerData.iCoins + 10000;
+			}
 		break;
 		}
 		// Both flags are raised even when nothing was bought.

@@ -23,8 +23,8 @@ void Update()
 			int iCurentSpellNum = (int)En_CurentSpellType;
 			GameObject cur_spell =(GameObject) Instantiate( SpellEmiterList[iCurentSpellNum], EmitPosVector, Quaternion.identity );
 		
-			// The normalized direction is computed but not passed to the spawned spell.
 			Vector3 vCurSpellDirect = SpellDirection.normalized;
+			cur_spell.GetComponent<SpellUnit>().SetFlyDirect( vCurSpellDirect );
 		}
 	}
 }
