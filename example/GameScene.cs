@@ -62,13 +62,12 @@ public static class GameScene
 		return Obj(name, 0, 0, 0, panel).AddComponent<T>();
 	}
 
-	static NGUI_ChangePanel Change(GameObject button, GameObject close, GameObject open, NGUI_ChangePanel.enumChangeAddOption option)
+	static void Change(GameObject button, GameObject close, GameObject open, NGUI_ChangePanel.enumChangeAddOption option)
 	{
 		var change = button.AddComponent<NGUI_ChangePanel>();
 		change.ClosePanel = close;
 		change.OpenPanel = open;
 		change.en_ChangeAddOption = option;
-		return change;
 	}
 
 	// A forgotten scene and a new start: the scene is built, and its first frame runs.

@@ -11,9 +11,9 @@ namespace UnityEngine
 	public class AnimationState
 	{
 		public float speed = 1;
-		public float time;
+		internal float time;
 		internal float length;
-		public float normalizedTime { get { return time / length; } set { time = value * length; } }
+		public float normalizedTime { get { return time / length; } }
 	}
 
 	public class Animation : Behaviour

@@ -26,7 +26,6 @@ namespace UnityEngine
 		public static implicit operator bool(Object o) { return o != null; }
 		public override bool Equals(object o) { return o is Object other ? this == other : o == null && bDestroyed; }
 		public override int GetHashCode() { return base.GetHashCode(); }
-		public override string ToString() { return name; }
 
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
@@ -122,7 +121,6 @@ namespace UnityEngine
 			Engine.objects.Add(this);
 		}
 
-		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return bActiveSelf; } }
 		public bool activeInHierarchy { get { return bActiveSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 		// A prefab, and every child of it, is kept out of the scene.
@@ -179,8 +177,8 @@ namespace UnityEngine
 		internal GameObject owner;
 		public GameObject gameObject { get { return owner; } }
 		public Transform transform { get { return owner.transform; } }
-		public string tag { get { return owner.tag; } set { owner.tag = value; } }
-		public new string name { get { return owner.name; } set { owner.name = value; } }
+		public string tag { get { return owner.tag; } }
+		public new string name { get { return owner.name; } }
 		public T GetComponent<T>() where T : Component { return owner.GetComponent<T>(); }
 		internal virtual void CopyFrom(Component source, Dictionary<Object, Object> map) { }
 	}

@@ -19,7 +19,6 @@ namespace UnityEngine
 		public static void InitState(int seed) { random = new System.Random(seed); }
 		public static int Range(int min, int max) { return max <= min ? min : random.Next(min, max); }
 		public static float Range(float min, float max) { return min + (float)random.NextDouble() * (max - min); }
-		public static float value { get { return (float)random.NextDouble(); } }
 
 		public static Vector3 insideUnitSphere
 		{
@@ -62,15 +61,11 @@ namespace UnityEngine
 		public static bool visible = true;
 	}
 
-	public struct Resolution
-	{
-		public int width;
-		public int height;
-	}
+	public struct Resolution { }
 
 	public static class Screen
 	{
-		public static Resolution[] resolutions { get { return new[] { new Resolution { width = 1280, height = 720 } }; } }
+		public static Resolution[] resolutions { get { return new Resolution[1]; } }
 	}
 
 	public static class Application

@@ -14,7 +14,7 @@ namespace UnityEngine
 		internal Transform parentTransform;
 		internal readonly List<Transform> children = new List<Transform>();
 
-		public Transform parent { get { return parentTransform; } set { SetParent(value); } }
+		public Transform parent { get { return parentTransform; } }
 
 		public Vector3 position
 		{
