@@ -8,13 +8,19 @@ public class RuleTests : GameTest
 {
 	static Ball[] Balls { get { return UnityEngine.Object.FindObjectsOfType<Ball>(); } }
 
-	[Fact]
-	public void ALaterSavedLevelStartsInItsRoomAtTheLevelStartCameraPosition()
+	// A new start with the profile saved at the given level.
+	static void StartAtSavedLevel(int iLevel)
 	{
-		ProFile.str_PlayerData.iCurentLevel = 4;
+		ProFile.str_PlayerData.iCurentLevel = iLevel;
 		ProFile.SaveCurentPlayer();
 		ProFile.SaveProFile();
 		GameScene.Start();
+	}
+
+	[Fact]
+	public void ALaterSavedLevelStartsInItsRoomAtTheLevelStartCameraPosition()
+	{
+		StartAtSavedLevel(4);
 		Run("frames 1");
 		Assert.Equal(enumEnvironState.ENVIRON_START, Environ.en_EnvironState);
 		Assert.Equal(120f, Find("Room_1").transform.position.z);
@@ -84,10 +90,7 @@ public class RuleTests : GameTest
 	[Fact]
 	public void WinningTheLastLevelShowsTheEndingAndStartsTheProfileAgain()
 	{
-		ProFile.str_PlayerData.iCurentLevel = 4;
-		ProFile.SaveCurentPlayer();
-		ProFile.SaveProFile();
-		GameScene.Start();
+		StartAtSavedLevel(4);
 		Run("frames 1", "click Menu_Play", "frames 70", "press Jump", "press f7", "frames 1", "click Results_Button", "frames 300");
 		Assert.Equal(enumEnvironState.ENVIRON_WIN, Environ.en_EnvironState);
 		Assert.NotNull(Find("Panel_Ending"));
