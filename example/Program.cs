@@ -1,6 +1,7 @@
 // Does the engine's part: starts the game's scene, then runs typed commands, one a line, until quit, and prints
 // what the game logs and plays as it happens.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using UnityEngine;
@@ -72,6 +73,23 @@ public static class Program
 		return go;
 	}
 
+	// The active objects below a panel in scene order, less the labels and sprites that are not drawn.
+	static void Shown(Transform parent, List<string> shown)
+	{
+		for (int i = 0; i < parent.childCount; i++) {
+			GameObject go = parent.GetChild(i).gameObject;
+			if (!go.activeSelf) {
+				continue;
+			}
+			UILabel label = go.GetComponent<UILabel>();
+			UISprite sprite = go.GetComponent<UISprite>();
+			if ((label == null || label.enabled) && (sprite == null || sprite.enabled)) {
+				shown.Add(go.name + (label != null ? " \"" + label.text + "\"" : ""));
+			}
+			Shown(go.transform, shown);
+		}
+	}
+
 	static void Show()
 	{
 		GameParameter game = GameParameter.instace;
@@ -80,6 +98,11 @@ public static class Program
 		Console.WriteLine("lives " + game.iLifePoint + ", score " + game.iScores + ", coins " + game.iCoins + " (banked " + ProFile.str_PlayerData.iCoins + "), level " + game.iCurentLevel);
 		Console.WriteLine("top bar: score " + bar.TopScoresLabel.text + ", coins " + bar.NumCoinsLabel.text + ", level " + bar.NumLevelLabel.text + ", life icons " + bar.uil_Life.Count(s => s.enabled));
 		Console.WriteLine("panels: " + string.Join(", ", GameScene.Panels.Where(p => p.activeSelf).Select(p => p.name)));
+		foreach (GameObject panel in GameScene.Panels.Where(p => p.activeSelf)) {
+			var shown = new List<string>();
+			Shown(panel.transform, shown);
+			Console.WriteLine(panel.name + ": " + string.Join(", ", shown));
+		}
 		Console.WriteLine("camera at " + Engine.Find("MainCamera").transform.position + ", bat at " + Engine.Find("Bat").transform.position);
 		foreach (BlockProcessor block in UnityEngine.Object.FindObjectsOfType<BlockProcessor>()) {
 			Console.WriteLine("block " + block.name + " at " + block.transform.position + ", layers " + block.iNumLife);
