@@ -48,9 +48,8 @@ public class IntoCameraRotation : MonoBehaviour
             case enumEnvironState.ENVIRON_SHOW_DANGER:
                 switch (iRotateFaza)
                 {
-                    // Phase 0 picks a direction by the side of 180 the pivot is on, then jumps
-                    // straight to phase 3; phases 1 and 2 are reached only when phase 2 is entered
-                    // directly.
+                    // Phase 0 picks a direction by the side of 180 the pivot is on, then hands on
+                    // to phase 1.
                     case 0:
                         if (vec_PivotRot.y > 180)
                         {
@@ -60,9 +59,8 @@ public class IntoCameraRotation : MonoBehaviour
                         {
                             iRotateDirect = -1;
                         }
-                        iRotateFaza = 3;
-                        // Speed equals the current angle per second, so from y = 270 the turn to
-                        // 360 takes under a second.
+                        iRotateFaza = 1;
+                        // Speed equals the current angle per second.
                         fRotateSpeed = vec_PivotRot.y / 1.0f;
 
                         if (g_AnhKey != null)
@@ -103,7 +101,7 @@ public class IntoCameraRotation : MonoBehaviour
                         {
                             v_CloseDoorPos.y = -4.6f;
                             iRotateFaza = 3;
-                            fRotateSpeed = -90;
+                            fRotateSpeed = 90;
                             iRotateDirect = -1;
                         }
 

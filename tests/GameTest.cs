@@ -44,7 +44,7 @@ public abstract class GameTest : IDisposable
 	// From the start of level 0 through the intro and the help panel's quick start, a ball glued on the bat.
 	protected static void Play()
 	{
-		Run("frames 30", "click IntroStory_Button", "frames 520", "click Help_Start");
+		Run("frames 30", "click IntroStory_Button", "frames 600", "click Help_Start");
 	}
 
 	// From play through the pause menu's main-menu button: the main menu shown.

@@ -21,9 +21,10 @@ public class JobTests : GameTest
 	[Fact]
 	public void Job02_IntroRunsTheDangerSequenceThenTheCameraMoveThenTheHelpPanelWithAGluedBall()
 	{
-		Run("frames 30", "click IntroStory_Button", "frames 100");
-		Assert.Contains("play: SOUND_TEMPL_DOOR_01", Printed());
+		Run("frames 30", "click IntroStory_Button", "frames 260");
+		Assert.Matches("play: SOUND_CLOSE_STONE_DOOR\n(.|\n)*play: SOUND_TEMPL_DOOR_01", Printed().Replace("\r", ""));
 		Assert.Equal(enumEnvironState.ENVIRON_SHOW_INTRO, Environ.en_EnvironState);
+		Assert.Equal(-4.6f, Find("IntroCloseDoor").transform.position.y);
 		Assert.True(Find("IntroOpenDoor").transform.position.y > 2);
 		Run("frames 310");
 		Assert.Equal(enumEnvironState.ENVIRON_PLAY, Environ.en_EnvironState);
@@ -267,7 +268,7 @@ public class JobTests : GameTest
 	[Fact]
 	public void Job17_TheQuitButtonEndsTheExample()
 	{
-		Console.SetIn(new StringReader("frames 30\nclick IntroStory_Button\nframes 520\nclick Help_Start\nclick Hud_Pause\nclick Pause_MainMenu\nclick Menu_Quit\nunknown"));
+		Console.SetIn(new StringReader("frames 30\nclick IntroStory_Button\nframes 600\nclick Help_Start\nclick Hud_Pause\nclick Pause_MainMenu\nclick Menu_Quit\nunknown"));
 		Program.Main();
 		Assert.True(Engine.QuitRequested);
 		Assert.DoesNotContain("unknown command", Printed());
