@@ -77,7 +77,7 @@ public class BatManager : MonoBehaviour
 
 	public void SetNewGlueBall()
 	{
-		GameObject g_Ball = (GameObject)Instantiate(m_BallPrefab, transform.position, Quaternion.identity);
+		GameObject g_Ball = Instantiate(m_BallPrefab, transform.position, Quaternion.identity);
 		m_GlueBall = g_Ball.GetComponent<Ball>();
 		m_GlueBall.m_BatManager = this;
 		GameParameter.instace.iBallCounter++;

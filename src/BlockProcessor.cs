@@ -233,7 +233,7 @@ public class BlockProcessor : MonoBehaviour {
                     EffectManager.instace.GetComponent<EffectManager>().InitEffect(EnumEffectType.BLOCK_EXPLODE, vCurentPosVectr);
                     // The explosive object is copied from mInfluenceObj at this block's pose; the
                     // copy is not kept here.
-                    GameObject m_Current = (GameObject)Instantiate(mInfluenceObj, transform.position, transform.rotation);
+                    Instantiate(mInfluenceObj, transform.position, transform.rotation);
                     Debug.Log("Explosive");
                 }
                 break;

@@ -37,7 +37,7 @@ public class BonusManager : MonoBehaviour {
 			} else {
 				iCurentBonus = (int)GetRandomBonus();
 			}
-			GameObject m_Current  = (GameObject) Instantiate(m_BonusList[iCurentBonus] , HitPosVector , m_BonusList[iCurentBonus].transform.rotation);
+			GameObject m_Current  = Instantiate(m_BonusList[iCurentBonus] , HitPosVector , m_BonusList[iCurentBonus].transform.rotation);
 			m_Current.GetComponent<Bonus>().SetBonus((enum_Bonus)iCurentBonus, HitPosVector);
 		}
 	} 

@@ -14,8 +14,8 @@ public class EffectManager : MonoBehaviour {
 		if (EffectPrefab != null) {
 			// Effect enum values are used as array indices, so EffectPrefab must match
 			// EnumEffectType order.
-			int iCurentBonus = (int)En_EffectType;
-			GameObject m_Current  = (GameObject) Instantiate(EffectPrefab[iCurentBonus] , HitPosVector , Quaternion.identity);
+			int iCurentEffect = (int)En_EffectType;
+			Instantiate(EffectPrefab[iCurentEffect] , HitPosVector , Quaternion.identity);
 			if (En_EffectType == EnumEffectType.GET_BONUS)  {
                 Debug.Log("GetBonus");
 			} 

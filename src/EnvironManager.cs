@@ -266,7 +266,7 @@ public class EnvironManager : MonoBehaviour {
 		if (m_WasteTempl == null)  {
 			m_WasteTempl = m_CurentTempl;
 		}
-        m_CurentTempl = (GameObject)Instantiate(m_TemplPrefabList[iCurentTemplID], new Vector3(0, 0, GameParameter.instace.fNextShiftPoint), Quaternion.identity);
+        m_CurentTempl = Instantiate(m_TemplPrefabList[iCurentTemplID], new Vector3(0, 0, GameParameter.instace.fNextShiftPoint), Quaternion.identity);
 		// With an old room and no failure, the view scrolls over; on the first load or after a
 		// loss the new room appears in place.
 		if (m_WasteTempl != null && GameParameter.instace.iGameFail == 0) {

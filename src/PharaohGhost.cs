@@ -375,7 +375,7 @@ public class PharaohGhost : MonoBehaviour
             // order.
             int iIndex = (int)En_CurentSpellType;
 
-            GameObject g_Spell = GameObject.Instantiate(SpellManager.instace.SpellEmiterList[iIndex], EmitPosVector, Quaternion.identity) as GameObject;
+            GameObject g_Spell = GameObject.Instantiate(SpellManager.instace.SpellEmiterList[iIndex], EmitPosVector, Quaternion.identity);
 
             if (g_Spell != null)
             {

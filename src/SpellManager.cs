@@ -21,7 +21,7 @@ void Update()
 		if( SpellEmiterList!=null)
 		{
 			int iCurentSpellNum = (int)En_CurentSpellType;
-			GameObject cur_spell =(GameObject) Instantiate( SpellEmiterList[iCurentSpellNum], EmitPosVector, Quaternion.identity );
+			GameObject cur_spell = Instantiate( SpellEmiterList[iCurentSpellNum], EmitPosVector, Quaternion.identity );
 		
 			Vector3 vCurSpellDirect = SpellDirection.normalized;
 			cur_spell.GetComponent<SpellUnit>().SetFlyDirect( vCurSpellDirect );

@@ -47,7 +47,7 @@ public class SpellUnit : MonoBehaviour
 			
 		if( m_HitEffectPrefab != null )
 		{
-			GameObject cur_effect = (GameObject) Instantiate( m_HitEffectPrefab, transform.position, Quaternion.identity );
+			Instantiate( m_HitEffectPrefab, transform.position, Quaternion.identity );
 		}
 		
 		Destroy( gameObject );
