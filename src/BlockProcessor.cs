@@ -119,36 +119,36 @@ public class BlockProcessor : MonoBehaviour {
 					// The effect is raised 0.51 above the block centre so it appears on top of the
 					// block.
 					Vector3 vCurentPosAsh = new Vector3(transform.position.x, transform.position.y + 0.51f, transform.position.z);
-					EffectManager.instace.GetComponent<EffectManager>().InitEffect(EnumEffectType.BIG_ASHES_CLOUD, vCurentPosAsh);
+					EffectManager.instace.InitEffect(EnumEffectType.BIG_ASHES_CLOUD, vCurentPosAsh);
 					break;
 				case enumColliderType.COLLIDER_METALL : 
 					Vector3 vCurentPosAsh2 = new Vector3(transform.position.x, transform.position.y + 0.51f, transform.position.z);
-					EffectManager.instace.GetComponent<EffectManager>().InitEffect(EnumEffectType.BIG_ASHES_CLOUD, vCurentPosAsh2);
+					EffectManager.instace.InitEffect(EnumEffectType.BIG_ASHES_CLOUD, vCurentPosAsh2);
 					break;
 				case enumColliderType.COLLIDER_WOOD : 
 					SoundManager.instance.PlaySound(enumSoundType.SOUND_WOOD_BLOCK_01);
 					Vector3 vCurentPosAsh3 = new Vector3(transform.position.x, transform.position.y + 0.51f, transform.position.z);
-					EffectManager.instace.GetComponent<EffectManager>().InitEffect(EnumEffectType.BIG_ASHES_CLOUD, vCurentPosAsh3);
+					EffectManager.instace.InitEffect(EnumEffectType.BIG_ASHES_CLOUD, vCurentPosAsh3);
 					break;
 				case enumColliderType.COLLIDER_JUG : 
 					SoundManager.instance.PlaySound(enumSoundType.SOUND_EXPLODE_JUG_01);
 					Vector3 vCurentPosAsh4 = new Vector3(transform.position.x, transform.position.y + 0.51f, transform.position.z);
-					EffectManager.instace.GetComponent<EffectManager>().InitEffect(EnumEffectType.BIG_ASHES_CLOUD, vCurentPosAsh4);
+					EffectManager.instace.InitEffect(EnumEffectType.BIG_ASHES_CLOUD, vCurentPosAsh4);
 					break;
 				case enumColliderType.COLLIDER_SPIRIT_JUG : 
 					SoundManager.instance.PlaySound(enumSoundType.SOUND_CRACK_JUG_01);
 					Vector3 vCurentPosAsh5 = new Vector3(transform.position.x, transform.position.y + 0.51f, transform.position.z);
-					EffectManager.instace.GetComponent<EffectManager>().InitEffect(EnumEffectType.BIG_ASHES_CLOUD, vCurentPosAsh5);
+					EffectManager.instace.InitEffect(EnumEffectType.BIG_ASHES_CLOUD, vCurentPosAsh5);
 					break;
 				case enumColliderType.COLLIDER_SARCOPFAGUS : 
 					SoundManager.instance.PlaySound(enumSoundType.SOUND_WOOD_BLOCK_01);
 					Vector3 vCurentPosAsh6 = new Vector3(transform.position.x, transform.position.y + 0.51f, transform.position.z);
-					EffectManager.instace.GetComponent<EffectManager>().InitEffect(EnumEffectType.BIG_ASHES_CLOUD, vCurentPosAsh6);
+					EffectManager.instace.InitEffect(EnumEffectType.BIG_ASHES_CLOUD, vCurentPosAsh6);
 					break;
                 case enumColliderType.COLLIDER_POWER_BANK:
                     SoundManager.instance.PlaySound(enumSoundType.SOUND_LIGHTING_01);
                     Vector3 vCurentPosAsh7 = new Vector3(transform.position.x, transform.position.y + 0.51f, transform.position.z);
-                    EffectManager.instace.GetComponent<EffectManager>().InitEffect(EnumEffectType.BLOCK_EXPLODE, vCurentPosAsh7);
+                    EffectManager.instace.InitEffect(EnumEffectType.BLOCK_EXPLODE, vCurentPosAsh7);
                     break;
                 default	: 
 					break;
@@ -173,29 +173,29 @@ public class BlockProcessor : MonoBehaviour {
 		// Effects and the dropped bonus spawn above the block; the bonus is lifted a further 0.5
 		// below.
 		Vector3 vCurentPosVectr = new Vector3(transform.position.x, transform.position.y + 0.60f, transform.position.z);	
-		EffectManager.instace.GetComponent<EffectManager>().InitEffect(EnumEffectType.EXPLODE_SMOKE, vCurentPosVectr);
+		EffectManager.instace.InitEffect(EnumEffectType.EXPLODE_SMOKE, vCurentPosVectr);
 		switch (en_ColliderType) 	{
 			case enumColliderType.COLLIDER_STONE : 
 				SoundManager.instance.PlaySound(enumSoundType.SOUND_EXPLODE_STONE_BLOCK_01);
-				EffectManager.instace.GetComponent<EffectManager>().InitEffect(EnumEffectType.BLOCK_EXPLODE, vCurentPosVectr);
+				EffectManager.instace.InitEffect(EnumEffectType.BLOCK_EXPLODE, vCurentPosVectr);
 				break;
 			case enumColliderType.COLLIDER_METALL : 
 				SoundManager.instance.PlaySound(enumSoundType.SOUND_EXPLODE_METALL_BLOCK_01);
-				EffectManager.instace.GetComponent<EffectManager>().InitEffect(EnumEffectType.BLOCK_EXPLODE, vCurentPosVectr);
+				EffectManager.instace.InitEffect(EnumEffectType.BLOCK_EXPLODE, vCurentPosVectr);
 				break;
 			case enumColliderType.COLLIDER_WOOD : 
 				SoundManager.instance.PlaySound(enumSoundType.SOUND_EXPLODE_WOOD_BLOCK_01);
-				EffectManager.instace.GetComponent<EffectManager>().InitEffect(EnumEffectType.BLOCK_EXPLODE, vCurentPosVectr);
+				EffectManager.instace.InitEffect(EnumEffectType.BLOCK_EXPLODE, vCurentPosVectr);
 			break;
 			case enumColliderType.COLLIDER_JUG : 
 				SoundManager.instance.PlaySound(enumSoundType.SOUND_EXPLODE_JUG_01);
-				EffectManager.instace.GetComponent<EffectManager>().InitEffect(EnumEffectType.BLOCK_EXPLODE, vCurentPosVectr);
+				EffectManager.instace.InitEffect(EnumEffectType.BLOCK_EXPLODE, vCurentPosVectr);
 				break;
 			case enumColliderType.COLLIDER_SPIRIT_JUG : 
 				GameParameter.instace.iGhostCounter++;
 				SoundManager.instance.PlaySound(enumSoundType.SOUND_EXPLODE_JUG_01);
 				SoundManager.instance.PlaySound(enumSoundType.SOUND_EXPLODE_SPIRIT_JUG_01);
-				EffectManager.instace.GetComponent<EffectManager>().InitEffect(EnumEffectType.SPIRIT_JUG_DEATH, vCurentPosVectr);
+				EffectManager.instace.InitEffect(EnumEffectType.SPIRIT_JUG_DEATH, vCurentPosVectr);
 				if (mInfluenceObj != null)  {
 					// A ghost that is already dead is not killed again.
 					if (! mInfluenceObj.GetComponent<PharaohGhost>().b_IsDie) {
@@ -204,14 +204,14 @@ public class BlockProcessor : MonoBehaviour {
 				}			
 				break;
 			case enumColliderType.COLLIDER_SARCOPFAGUS : 
-				EffectManager.instace.GetComponent<EffectManager>().InitEffect(EnumEffectType.BLOCK_EXPLODE, vCurentPosVectr);
+				EffectManager.instace.InitEffect(EnumEffectType.BLOCK_EXPLODE, vCurentPosVectr);
 				SoundManager.instance.PlaySound(enumSoundType.SOUND_EXPLODE_WOOD_BLOCK_01);
 				if (mInfluenceObj != null) {
 					// The ghost only rises from a sarcophagus if it is awake and not dead.
 					if (mInfluenceObj.GetComponent<PharaohGhost>().b_WakeUp) {
 						if  (! mInfluenceObj.GetComponent<PharaohGhost>().b_IsDie) {
 							mInfluenceObj.GetComponent<PharaohGhost>().SetGhostActive();
-							EffectManager.instace.GetComponent<EffectManager>().InitEffect(EnumEffectType.GHOST_ARISE, vCurentPosVectr);
+							EffectManager.instace.InitEffect(EnumEffectType.GHOST_ARISE, vCurentPosVectr);
 							SoundManager.instance.PlaySound(enumSoundType.SOUND_RISE_MUMMY_01);
 						}
 					}
@@ -230,7 +230,7 @@ public class BlockProcessor : MonoBehaviour {
                 if (mInfluenceObj != null)
                 {
                     SoundManager.instance.PlaySound(enumSoundType.SOUND_JUG_FLAMABLE_01);
-                    EffectManager.instace.GetComponent<EffectManager>().InitEffect(EnumEffectType.BLOCK_EXPLODE, vCurentPosVectr);
+                    EffectManager.instace.InitEffect(EnumEffectType.BLOCK_EXPLODE, vCurentPosVectr);
                     // The explosive object is copied from mInfluenceObj at this block's pose; the
                     // copy is not kept here.
                     Instantiate(mInfluenceObj, transform.position, transform.rotation);

@@ -48,7 +48,7 @@ public class Bonus : MonoBehaviour {
 		} else {
 			SoundManager.instance.PlaySound(enumSoundType.SOUND_GET_BONUS);
 		}
-		EffectManager.instace.GetComponent<EffectManager>().InitEffect(EnumEffectType.GET_BONUS, transform.position);
+		EffectManager.instace.InitEffect(EnumEffectType.GET_BONUS, transform.position);
 		if (gameObject != null)  {
 			GameParameter.Destroy(gameObject);
 		} 

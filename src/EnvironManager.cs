@@ -320,7 +320,7 @@ public class EnvironManager : MonoBehaviour {
 		foreach (GameObject EnemyCurent in EnemyList) 	{
 			if (EnemyCurent != null)  {
 				Vector3 vCurentPosBLock = new Vector3(EnemyCurent.transform.position.x, EnemyCurent.transform.position.y + 0.51f, EnemyCurent.transform.position.z);
-				EffectManager.instace.GetComponent<EffectManager>().InitEffect(EnumEffectType.BLOCK_EXPLODE, vCurentPosBLock);
+				EffectManager.instace.InitEffect(EnumEffectType.BLOCK_EXPLODE, vCurentPosBLock);
 				GameObject.Destroy(EnemyCurent);
 			}
 		}

@@ -8,7 +8,7 @@ public class LevelBound : MonoBehaviour
 		if (collision.gameObject.tag == "Ball")
 		{
 			Vector3 v_Effect = new Vector3(collision.gameObject.transform.position.x, collision.gameObject.transform.position.y, collision.gameObject.transform.position.z);
-			EffectManager.instace.GetComponent<EffectManager>().InitEffect(EnumEffectType.BALL_TO_LEVEL_BOUND, v_Effect);
+			EffectManager.instace.InitEffect(EnumEffectType.BALL_TO_LEVEL_BOUND, v_Effect);
 
             enumSoundType en_Sound = enumSoundType.SOUND_STONE_WALL_01;
             // Picks one of three consecutive enum values starting at SOUND_STONE_WALL_01; the enum

@@ -34,7 +34,7 @@ public class Portal : MonoBehaviour
 			if( bPortalEnable )
 			{
 				Vector3 vPosBall = col.transform.position;
-				(EffectManager.instace.GetComponent<EffectManager>() ).InitEffect( EnumEffectType.FLASH, vPosBall );
+				EffectManager.instace.InitEffect( EnumEffectType.FLASH, vPosBall );
 				
 				vPosBall.x = LinkPortal.transform.position.x;
 				vPosBall.z = LinkPortal.transform.position.z;
@@ -44,7 +44,7 @@ public class Portal : MonoBehaviour
 				LinkPortal.GetComponent<Portal>().bPortalEnable = false;
 				col.transform.position = vPosBall;
 				SoundManager.instance.PlaySound( enumSoundType.SOUND_PORTAL_01 ); //Sound
-				(EffectManager.instace.GetComponent<EffectManager>() ).InitEffect( EnumEffectType.FLASH_AND_SPARK, vPosBall );
+				EffectManager.instace.InitEffect( EnumEffectType.FLASH_AND_SPARK, vPosBall );
 			}
 			else
 			bPortalEnable = true;

@@ -42,7 +42,7 @@ public class SpellUnit : MonoBehaviour
 	public void ApplySpell()
 	{
 		SoundManager.instance.PlaySound( enumSoundType.SOUND_GET_SPELL ); //Sound
-		(EffectManager.instace.GetComponent<EffectManager>() ).InitEffect( EnumEffectType.GET_MAGIC, transform.position );
+		EffectManager.instace.InitEffect( EnumEffectType.GET_MAGIC, transform.position );
 				
 			
 		if( m_HitEffectPrefab != null )
