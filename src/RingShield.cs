@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 /// <summary>
 /// Spins a ring at a fixed speed in a randomly chosen direction.
@@ -11,7 +10,7 @@ public class RingShield : MonoBehaviour
 	
 	void Start()
 	{
-		fRotateDirect = 7.0f * 1.0f;
+		fRotateDirect = 7.0f;
 		// Range with int bounds excludes the maximum, so this gives 0 or 1; 0 becomes -1, so speed
 		// is +7 or -7 degrees per second.
 		int rotateRand = UnityEngine.Random.Range( 0, 2 );

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 /// <summary>
 /// A spell pickup that is destroyed after a set lifetime and only moves once a direction is given.
 /// </summary>

@@ -112,6 +112,3 @@ namespace UnityEngine
 
 	public class Camera : Behaviour { }
 }
-
-// Unity's UI namespace, which SpellUnit names and uses nothing of.
-namespace UnityEngine.UI { }
