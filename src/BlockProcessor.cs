@@ -118,37 +118,30 @@ public class BlockProcessor : MonoBehaviour {
 					SoundManager.instance.PlaySound(enumSoundType.SOUND_STONE_BLOCK_01);
 					// The effect is raised 0.51 above the block centre so it appears on top of the
 					// block.
-					Vector3 vCurentPosAsh = new Vector3(transform.position.x, transform.position.y + 0.51f, transform.position.z);
-					EffectManager.instace.InitEffect(EnumEffectType.BIG_ASHES_CLOUD, vCurentPosAsh);
+					EffectManager.instace.InitEffect(EnumEffectType.BIG_ASHES_CLOUD, new Vector3(transform.position.x, transform.position.y + 0.51f, transform.position.z));
 					break;
 				case enumColliderType.COLLIDER_METALL : 
-					Vector3 vCurentPosAsh2 = new Vector3(transform.position.x, transform.position.y + 0.51f, transform.position.z);
-					EffectManager.instace.InitEffect(EnumEffectType.BIG_ASHES_CLOUD, vCurentPosAsh2);
+					EffectManager.instace.InitEffect(EnumEffectType.BIG_ASHES_CLOUD, new Vector3(transform.position.x, transform.position.y + 0.51f, transform.position.z));
 					break;
 				case enumColliderType.COLLIDER_WOOD : 
 					SoundManager.instance.PlaySound(enumSoundType.SOUND_WOOD_BLOCK_01);
-					Vector3 vCurentPosAsh3 = new Vector3(transform.position.x, transform.position.y + 0.51f, transform.position.z);
-					EffectManager.instace.InitEffect(EnumEffectType.BIG_ASHES_CLOUD, vCurentPosAsh3);
+					EffectManager.instace.InitEffect(EnumEffectType.BIG_ASHES_CLOUD, new Vector3(transform.position.x, transform.position.y + 0.51f, transform.position.z));
 					break;
 				case enumColliderType.COLLIDER_JUG : 
 					SoundManager.instance.PlaySound(enumSoundType.SOUND_EXPLODE_JUG_01);
-					Vector3 vCurentPosAsh4 = new Vector3(transform.position.x, transform.position.y + 0.51f, transform.position.z);
-					EffectManager.instace.InitEffect(EnumEffectType.BIG_ASHES_CLOUD, vCurentPosAsh4);
+					EffectManager.instace.InitEffect(EnumEffectType.BIG_ASHES_CLOUD, new Vector3(transform.position.x, transform.position.y + 0.51f, transform.position.z));
 					break;
 				case enumColliderType.COLLIDER_SPIRIT_JUG : 
 					SoundManager.instance.PlaySound(enumSoundType.SOUND_CRACK_JUG_01);
-					Vector3 vCurentPosAsh5 = new Vector3(transform.position.x, transform.position.y + 0.51f, transform.position.z);
-					EffectManager.instace.InitEffect(EnumEffectType.BIG_ASHES_CLOUD, vCurentPosAsh5);
+					EffectManager.instace.InitEffect(EnumEffectType.BIG_ASHES_CLOUD, new Vector3(transform.position.x, transform.position.y + 0.51f, transform.position.z));
 					break;
 				case enumColliderType.COLLIDER_SARCOPFAGUS : 
 					SoundManager.instance.PlaySound(enumSoundType.SOUND_WOOD_BLOCK_01);
-					Vector3 vCurentPosAsh6 = new Vector3(transform.position.x, transform.position.y + 0.51f, transform.position.z);
-					EffectManager.instace.InitEffect(EnumEffectType.BIG_ASHES_CLOUD, vCurentPosAsh6);
+					EffectManager.instace.InitEffect(EnumEffectType.BIG_ASHES_CLOUD, new Vector3(transform.position.x, transform.position.y + 0.51f, transform.position.z));
 					break;
                 case enumColliderType.COLLIDER_POWER_BANK:
                     SoundManager.instance.PlaySound(enumSoundType.SOUND_LIGHTING_01);
-                    Vector3 vCurentPosAsh7 = new Vector3(transform.position.x, transform.position.y + 0.51f, transform.position.z);
-                    EffectManager.instace.InitEffect(EnumEffectType.BLOCK_EXPLODE, vCurentPosAsh7);
+                    EffectManager.instace.InitEffect(EnumEffectType.BLOCK_EXPLODE, new Vector3(transform.position.x, transform.position.y + 0.51f, transform.position.z));
                     break;
                 default	: 
 					break;
@@ -255,7 +248,7 @@ public class BlockProcessor : MonoBehaviour {
 		// This counts destroyed blocks for the level result, separate from iEnemyCounter.
 		GameParameter.instace.iNeiNeutralizeBlocks++;
 		if (gameObject != null)  {
-			GameParameter.Destroy(gameObject);
+			Destroy(gameObject);
 		} 
 	}
 

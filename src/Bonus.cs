@@ -50,7 +50,7 @@ public class Bonus : MonoBehaviour {
 		}
 		EffectManager.instace.InitEffect(EnumEffectType.GET_BONUS, transform.position);
 		if (gameObject != null)  {
-			GameParameter.Destroy(gameObject);
+			Destroy(gameObject);
 		} 
 	}
 }

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class IntoCameraRotation : MonoBehaviour
 {
-    Vector3 vec_PivotRot = new Vector3(0, 0, 0);
+    Vector3 vec_PivotRot = Vector3.zero;
     float fRotateSpeed = 0.0f;
     int iRotateDirect = -1;
     int iRotateFaza = 0;
@@ -61,7 +61,7 @@ public class IntoCameraRotation : MonoBehaviour
                         }
                         iRotateFaza = 1;
                         // Speed equals the current angle per second.
-                        fRotateSpeed = vec_PivotRot.y / 1.0f;
+                        fRotateSpeed = vec_PivotRot.y;
 
                         if (g_AnhKey != null)
                         {
@@ -182,7 +182,6 @@ public class IntoCameraRotation : MonoBehaviour
 
         Debug.Log("IntoCameraRotation ResetIntro()");
 
-        vec_PivotRot = new Vector3(0, 0, 0);
         // Starts from the current rotation, so the spin resumes from wherever the pivot stands.
         vec_PivotRot = transform.eulerAngles;
         iRotateDirect = 1;
@@ -216,10 +215,6 @@ public class IntoCameraRotation : MonoBehaviour
         {
             g_CloseDoor.transform.position = v_CloseDoorPos;
         }
-
-        if (m_Camera != null)
-        {
-        }
     }
 
     public void HideIntroTempl()
@@ -227,10 +222,6 @@ public class IntoCameraRotation : MonoBehaviour
         if (g_IntroTempl != null)
         {
             g_IntroTempl.SetActive(false);
-        }
-
-        if (m_Camera != null)
-        {
         }
     }
 

@@ -7,8 +7,7 @@ public class LevelBound : MonoBehaviour
 		// Compares the tag string; only objects tagged exactly Ball trigger the effect and sound.
 		if (collision.gameObject.tag == "Ball")
 		{
-			Vector3 v_Effect = new Vector3(collision.gameObject.transform.position.x, collision.gameObject.transform.position.y, collision.gameObject.transform.position.z);
-			EffectManager.instace.InitEffect(EnumEffectType.BALL_TO_LEVEL_BOUND, v_Effect);
+			EffectManager.instace.InitEffect(EnumEffectType.BALL_TO_LEVEL_BOUND, collision.gameObject.transform.position);
 
             enumSoundType en_Sound = enumSoundType.SOUND_STONE_WALL_01;
             // Picks one of three consecutive enum values starting at SOUND_STONE_WALL_01; the enum

@@ -90,10 +90,6 @@ public class MainCamera : MonoBehaviour
 
                 m_IntroCameraRot.GetComponent<IntoCameraRotation>().HideIntroTempl();
 
-                if (m_Camera != null)
-                {
-                }
-
             }
             else
             {
@@ -207,7 +203,6 @@ public class MainCamera : MonoBehaviour
 
     public void Reset()
     {
-        CameraGamePos = Vector3.zero;
         CameraGamePos = GameParameter.instace.vGlobalShift + CameraStartPos;
 
         transform.position = CameraGamePos;
@@ -222,10 +217,6 @@ public class MainCamera : MonoBehaviour
         iInStartPos = true;
         fChangePosTime = 0;
         GameParameter.instace.bReadyToPlay = false;
-
-        if (m_Camera != null)
-        {
-        }
     }
 
     public void IntroReset()
@@ -235,10 +226,6 @@ public class MainCamera : MonoBehaviour
         if (m_IntroCameraRot != null)
         {
             m_IntroCameraRot.GetComponent<IntoCameraRotation>().ResetIntro();
-        }
-
-        if (m_Camera != null)
-        {
         }
         CameraGamePos = Vector3.zero;
 
