@@ -46,24 +46,24 @@ public class BlockProcessor : MonoBehaviour {
 		GameParameter.instace.iEnemyCounter++;
 		int i;
 		int iCurent = iNumLife - 1;
-		float rondBLockZx = 0;
-		float rondBLockZy = 0;
-		float rondBLockZz = 0;
+		float fRandomAngleX = 0;
+		float fRandomAngleZ = 0;
+		float fRandomAngleY = 0;
 		if (iNumLife  > 0)  {
 			if (bRandomRotateZ) {
                 // Random.Range with ints excludes the upper bound, so this picks 0, 90, 180 or 270
                 // degrees.
-                rondBLockZz = 90.0f* UnityEngine.Random.Range(0, 4);
+                fRandomAngleY = 90.0f* UnityEngine.Random.Range(0, 4);
 				if (bRandomRotateXY) {
-                    rondBLockZx = 90.0f * UnityEngine.Random.Range(0, 4);
-                    rondBLockZy = 90.0f * UnityEngine.Random.Range(0, 4);
+                    fRandomAngleX = 90.0f * UnityEngine.Random.Range(0, 4);
+                    fRandomAngleZ = 90.0f * UnityEngine.Random.Range(0, 4);
 				} 
 			}
 			for (i = 0; i < iNumLife; i++) {
 				if (bRandomRotateZ) {
                     // One rotation is shared by all layers so the block keeps the same orientation
                     // as layers switch.
-                    m_Blocks[i].transform.Rotate(rondBLockZx, rondBLockZz, rondBLockZy, Space.World);
+                    m_Blocks[i].transform.Rotate(fRandomAngleX, fRandomAngleY, fRandomAngleZ, Space.World);
 				}
 			    m_Blocks[i].SetActive(false);
 			} 

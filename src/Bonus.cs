@@ -26,8 +26,8 @@ public class Bonus : MonoBehaviour {
 		v_CurentPos.z -= Time.deltaTime * 3.0f;
 		transform.position = v_CurentPos;
 		// A bonus is removed once it is 2 units behind the current room shift, past the paddle.
-		float easyPlatformPos = GameParameter.instace.vGlobalShift.z - 2.0f;
-		if (transform.position.z < easyPlatformPos) {
+		float fRemovePosZ = GameParameter.instace.vGlobalShift.z - 2.0f;
+		if (transform.position.z < fRemovePosZ) {
 			Destroy(gameObject);
 		}
 	}

@@ -49,10 +49,7 @@ public class GameBarManager : MonoBehaviour
 		NumCoinsLabel.text = coins.ToString();
 		
 		// Level index is zero-based, so level 0 is shown as 1.
-		coins = GameParameter.instace.iCurentLevel;
-		coins++;
-		
-		NumLevelLabel.text = coins.ToString();
+		NumLevelLabel.text = (GameParameter.instace.iCurentLevel + 1).ToString();
 		
 		
 		// Shows one icon per remaining life; lives above the icon count show all icons, and zero

@@ -23,7 +23,7 @@ public class MainCamera : MonoBehaviour
 
     private Quaternion OriginalRot;
 
-    private bool iInStartPos = false;
+    private bool bInStartPos = false;
     private float fChangePosTime = 0;
 
     public Quaternion q_RotateFrom;
@@ -83,7 +83,7 @@ public class MainCamera : MonoBehaviour
             if (fChangePosTime > 1)
             {
                 fChangePosTime = 1;
-                iInStartPos = false;
+                bInStartPos = false;
                 CameraGamePos = t_TransformTo.position;
                 transform.rotation = t_TransformTo.rotation;
                 GameParameter.instace.bReadyToPlay = true;
@@ -109,16 +109,16 @@ public class MainCamera : MonoBehaviour
             Reset();
         }
 
-        // Runs only after Reset set iInStartPos; clearing it at the end stops the move from
+        // Runs only after Reset set bInStartPos; clearing it at the end stops the move from
         // repeating.
-        if ((EnvironManager.instace.en_EnvironState == enumEnvironState.ENVIRON_START) && iInStartPos && GameParameter.instace.isPlaying)
+        if ((EnvironManager.instace.en_EnvironState == enumEnvironState.ENVIRON_START) && bInStartPos && GameParameter.instace.isPlaying)
         {
             // The level-start move takes one second from CameraStartPos to CameraLevelShift.
             fChangePosTime += 1.0f * Time.deltaTime;
             if (fChangePosTime > 1)
             {
                 fChangePosTime = 1;
-                iInStartPos = false;
+                bInStartPos = false;
                 CameraGamePos = GameParameter.instace.vGlobalShift + CameraLevelShift;
                 // The end of the move hands control to play: it attaches a new ball, sets play
                 // flags, switches state and locks the cursor.
@@ -214,7 +214,7 @@ public class MainCamera : MonoBehaviour
         Shaking = false;
         MyPos = transform.position;
         MyRot = transform.rotation;
-        iInStartPos = true;
+        bInStartPos = true;
         fChangePosTime = 0;
         GameParameter.instace.bReadyToPlay = false;
     }
