@@ -59,7 +59,7 @@ public class Ghost_Animator : MonoBehaviour
         {
             // A Slerp factor of 1.0 returns the target rotation, so this snaps straight to face
             // tr_MainDirect.
-            transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(tr_MainDirect.transform.position - transform.position), 1.0f);
+            transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(tr_MainDirect.position - transform.position), 1.0f);
         }
     }
 
