@@ -113,35 +113,35 @@ public class BlockProcessor : MonoBehaviour {
 			// SwitchBlocks indexes m_Blocks[iNumLife - 1], so it is only reached while iNumLife is
 			// at least 1.
 			SwitchBlocks();	
+			// The effect is raised 0.51 above the block centre so it appears on top of the block.
+			Vector3 vCurentPosAsh = new Vector3(transform.position.x, transform.position.y + 0.51f, transform.position.z);
 			switch (en_ColliderType) 	{
 				case enumColliderType.COLLIDER_STONE : 
 					SoundManager.instance.PlaySound(enumSoundType.SOUND_STONE_BLOCK_01);
-					// The effect is raised 0.51 above the block centre so it appears on top of the
-					// block.
-					EffectManager.instace.InitEffect(EnumEffectType.BIG_ASHES_CLOUD, new Vector3(transform.position.x, transform.position.y + 0.51f, transform.position.z));
+					EffectManager.instace.InitEffect(EnumEffectType.BIG_ASHES_CLOUD, vCurentPosAsh);
 					break;
 				case enumColliderType.COLLIDER_METALL : 
-					EffectManager.instace.InitEffect(EnumEffectType.BIG_ASHES_CLOUD, new Vector3(transform.position.x, transform.position.y + 0.51f, transform.position.z));
+					EffectManager.instace.InitEffect(EnumEffectType.BIG_ASHES_CLOUD, vCurentPosAsh);
 					break;
 				case enumColliderType.COLLIDER_WOOD : 
 					SoundManager.instance.PlaySound(enumSoundType.SOUND_WOOD_BLOCK_01);
-					EffectManager.instace.InitEffect(EnumEffectType.BIG_ASHES_CLOUD, new Vector3(transform.position.x, transform.position.y + 0.51f, transform.position.z));
+					EffectManager.instace.InitEffect(EnumEffectType.BIG_ASHES_CLOUD, vCurentPosAsh);
 					break;
 				case enumColliderType.COLLIDER_JUG : 
 					SoundManager.instance.PlaySound(enumSoundType.SOUND_EXPLODE_JUG_01);
-					EffectManager.instace.InitEffect(EnumEffectType.BIG_ASHES_CLOUD, new Vector3(transform.position.x, transform.position.y + 0.51f, transform.position.z));
+					EffectManager.instace.InitEffect(EnumEffectType.BIG_ASHES_CLOUD, vCurentPosAsh);
 					break;
 				case enumColliderType.COLLIDER_SPIRIT_JUG : 
 					SoundManager.instance.PlaySound(enumSoundType.SOUND_CRACK_JUG_01);
-					EffectManager.instace.InitEffect(EnumEffectType.BIG_ASHES_CLOUD, new Vector3(transform.position.x, transform.position.y + 0.51f, transform.position.z));
+					EffectManager.instace.InitEffect(EnumEffectType.BIG_ASHES_CLOUD, vCurentPosAsh);
 					break;
 				case enumColliderType.COLLIDER_SARCOPFAGUS : 
 					SoundManager.instance.PlaySound(enumSoundType.SOUND_WOOD_BLOCK_01);
-					EffectManager.instace.InitEffect(EnumEffectType.BIG_ASHES_CLOUD, new Vector3(transform.position.x, transform.position.y + 0.51f, transform.position.z));
+					EffectManager.instace.InitEffect(EnumEffectType.BIG_ASHES_CLOUD, vCurentPosAsh);
 					break;
                 case enumColliderType.COLLIDER_POWER_BANK:
                     SoundManager.instance.PlaySound(enumSoundType.SOUND_LIGHTING_01);
-                    EffectManager.instace.InitEffect(EnumEffectType.BLOCK_EXPLODE, new Vector3(transform.position.x, transform.position.y + 0.51f, transform.position.z));
+                    EffectManager.instace.InitEffect(EnumEffectType.BLOCK_EXPLODE, vCurentPosAsh);
                     break;
                 default	: 
 					break;
